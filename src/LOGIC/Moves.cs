@@ -67,8 +67,8 @@ namespace HoneyCheckers.LOGIC
         /// </summary>
         public bool equals(Moves obj)
         {
-            // Only the last compared pair decides the result, and a longer this list with an equal
-            // prefix also counts as equal; an empty obj gives false.
+            // Every compared pair must be equal, and a longer this list with an equal prefix also
+            // counts as equal; an empty obj gives false.
             bool same = false;
             if (obj == null)
                 return false;
@@ -80,7 +80,7 @@ namespace HoneyCheckers.LOGIC
                 {
                     if (this.movesList[i].Equal(obj.movesList[i]))
                         same = true;
-                    else same = false;
+                    else return false;
                 }
                 return same;
             }
