@@ -75,7 +75,9 @@ namespace HoneyCheckers.LOGIC
         }
 
         //Events
+        [field: NonSerialized]
         public event EventHandler<boardEventArgs> boardChange;
+        [field: NonSerialized]
         public event EventHandler<countEventArgs> countChange;
 
         //Method returns content of the selected field

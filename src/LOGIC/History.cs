@@ -38,6 +38,7 @@ namespace HoneyCheckers.LOGIC
         /// <summary>
         /// zdarzenie informuje o zmianie historyData
         /// </summary>
+        [field: NonSerialized]
         public event EventHandler historyChange;
 
         //undo,redo,push

@@ -55,6 +55,7 @@ namespace HoneyCheckers.LOGIC
         [NonSerialized]
         private Thread _negamaxThread;
 
+        [field: NonSerialized]
         event EventHandler<movesEventArgs> possible_Moves;
         public event EventHandler<movesEventArgs> possibleMoves
         {
@@ -68,6 +69,7 @@ namespace HoneyCheckers.LOGIC
             }
         }
 
+        [field: NonSerialized]
         event EventHandler<endEventArgs> _winner;
         public event EventHandler<endEventArgs> winner
         {
@@ -81,6 +83,7 @@ namespace HoneyCheckers.LOGIC
             }
         }
 
+        [field: NonSerialized]
         event EventHandler<bestMoveEventArgs> best_Move;
         public event EventHandler<bestMoveEventArgs> bestMove
         {

@@ -49,6 +49,7 @@ namespace HoneyCheckers.LOGIC
             }
         }
         //Event
+        [field: NonSerialized]
         public event EventHandler<playerEventArgs> playerChange;
 
         //Method used to set the first player.
