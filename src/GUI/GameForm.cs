@@ -148,7 +148,8 @@ namespace HoneyCheckers.GUI
         private void board_boardChange(object sender, boardEventArgs e)
         {
             hexagons[e.field.axis[0], e.field.axis[1]].figureType = e.field.fieldType;
-            Invalidate();
+            // Painted at once, so each step of a move shows during the board's animation pause.
+            Refresh();
         }
 
         private void board_countChange(object sender, countEventArgs e)
@@ -163,9 +164,12 @@ namespace HoneyCheckers.GUI
 
         private void history_historyChange(object sender, EventArgs e)
         {
+            historyList.BeginUpdate();
             historyList.Items.Clear();
             foreach (History.historyData data in manager.history.undoStack.Reverse())
                 historyList.Items.Add(playerName(data.plays) + ": " + data.moves);
+            historyList.EndUpdate();
+            historyList.TopIndex = historyList.Items.Count - 1;
             undoItem.Enabled = manager.history.undoStack.Count > 0;
             redoItem.Enabled = manager.history.redoStack.Count > 0;
         }
