@@ -29,6 +29,18 @@ namespace HoneyCheckers.Tests
         }
 
         [Fact]
+        public void ClicksAreIgnoredWhileTheComputerIsToMove()
+        {
+            form.manager.players.player2.cpuPlays = true;
+            form.manager.players.player2.intelligence = 3;
+
+            play(form, 7, 3, 6, 3, 2, 3);
+
+            Assert.Equal(0, form.hexagons[2, 3].selected);
+            waitFor(() => form.historyList.Items.Count == 2);
+        }
+
+        [Fact]
         public void ComputerAgainstComputerPlaysToTheEnd()
         {
             // Each side has one legal move, a capture: White takes (4,3), then Black takes White's last pawn.

@@ -76,9 +76,9 @@ namespace HoneyCheckers.GUI
             helpItem.CheckedChanged += delegate { showHelp(); };
             hintItem.Click += delegate { showHint = true; Invalidate(); };
 
-            playerLabel.SetBounds(10, 30, 190, 20);
-            statusLabel.SetBounds(200, 30, 190, 20);
-            countLabel.SetBounds(10, 52, 380, 20);
+            playerLabel.SetBounds(10, 30, 200, 20);
+            countLabel.SetBounds(10, 52, 200, 20);
+            statusLabel.SetBounds(210, 30, 185, 42);
             statusLabel.ForeColor = Color.Gold;
             playerLabel.ForeColor = countLabel.ForeColor = Color.White;
             playerLabel.Font = statusLabel.Font = new Font(Font, FontStyle.Bold);
@@ -334,9 +334,9 @@ namespace HoneyCheckers.GUI
             {
                 loaded = GameLoad.Load(path);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                statusLabel.Text = "Not a saved game: " + ex.Message;
+                statusLabel.Text = "Not a saved game: " + Path.GetFileName(path);
                 return;
             }
             manager.bestMove -= manager_bestMove;
