@@ -75,6 +75,13 @@ namespace HoneyCheckers.Tests
         {
             position(form, 7, 3, Common.WHITE, 6, 3, Common.BLACK, 4, 2, Common.BLACK, 0, 7, Common.BLACK);
 
+            // The same landing fields from another start are no legal move.
+            play(form, 7, 2, 5, 2, 3, 1);
+            Assert.Equal(Common.WHITE, field(form, 7, 3));
+            click(form, 3, 1, MouseButtons.Right);
+            click(form, 5, 2, MouseButtons.Right);
+            click(form, 7, 2, MouseButtons.Right);
+
             play(form, 7, 3, 5, 2);
             Assert.Equal(Common.WHITE, field(form, 7, 3));
             click(form, 3, 1);
