@@ -40,6 +40,19 @@ namespace HoneyCheckers.Tests
         }
 
         [Fact]
+        public void UndoTurnsAPromotedQueenBackIntoAPawn()
+        {
+            PlayTests.position(form, 1, 3, Common.WHITE, 9, 7, Common.WHITE, 6, 0, Common.BLACK);
+
+            play(form, 1, 3, 0, 3);
+            Assert.Equal(Common.WKING, field(form, 0, 3));
+            form.undoItem.PerformClick();
+
+            Assert.Equal(Common.WHITE, field(form, 1, 3));
+            Assert.Equal(Common.EMPTY, field(form, 0, 3));
+        }
+
+        [Fact]
         public void SavedGameLoadsIntoANewWindowAndPlaysOn()
         {
             playToCapture();

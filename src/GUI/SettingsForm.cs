@@ -10,7 +10,7 @@ namespace HoneyCheckers.GUI
     /// </summary>
     class SettingsForm : Form
     {
-        public const int maxIntelligence = 4;
+        public const int maxIntelligence = 3;
 
         private Player[] players;
         internal TextBox[] nameBoxes = new TextBox[2];
