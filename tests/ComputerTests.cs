@@ -44,7 +44,7 @@ namespace HoneyCheckers.Tests
         public void ComputerAgainstComputerPlaysToTheEnd()
         {
             // Each side has one legal move, a capture: White takes (4,3), then Black takes White's last pawn.
-            PlayTests.position(form, 5, 3, Common.WHITE, 4, 3, Common.BLACK, 2, 2, Common.BLACK, 1, 1, Common.BLACK);
+            position(form, 5, 3, Common.WHITE, 4, 3, Common.BLACK, 2, 2, Common.BLACK, 1, 1, Common.BLACK);
             form.manager.players.player1.cpuPlays = true;
             form.manager.players.player1.intelligence = 0;
             form.manager.players.player2.cpuPlays = true;

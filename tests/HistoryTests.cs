@@ -8,18 +8,12 @@ namespace HoneyCheckers.Tests
 {
     public class HistoryTests : Window
     {
-        private void playToCapture()
-        {
-            for (int i = 0; i < toCapture.Length; i += 4)
-                play(form, toCapture[i], toCapture[i + 1], toCapture[i + 2], toCapture[i + 3]);
-            play(form, 5, 3, 3, 2);
-        }
-
         [Fact]
         public void UndoAndRedoACapture()
         {
             Assert.False(form.undoItem.Enabled);
-            playToCapture();
+            playToCapture(form);
+            play(form, 5, 3, 3, 2);
             Assert.True(form.undoItem.Enabled);
             Assert.False(form.redoItem.Enabled);
 
@@ -42,7 +36,7 @@ namespace HoneyCheckers.Tests
         [Fact]
         public void UndoTurnsAPromotedQueenBackIntoAPawn()
         {
-            PlayTests.position(form, 1, 3, Common.WHITE, 9, 7, Common.WHITE, 6, 0, Common.BLACK);
+            position(form, 1, 3, Common.WHITE, 9, 7, Common.WHITE, 6, 0, Common.BLACK);
 
             play(form, 1, 3, 0, 3);
             Assert.Equal(Common.WKING, field(form, 0, 3));
@@ -55,7 +49,8 @@ namespace HoneyCheckers.Tests
         [Fact]
         public void SavedGameLoadsIntoANewWindowAndPlaysOn()
         {
-            playToCapture();
+            playToCapture(form);
+            play(form, 5, 3, 3, 2);
             string path = Path.GetTempFileName();
             GameSave.Save(path, form.manager);
             GameForm loaded = open();

@@ -8,23 +8,6 @@ namespace HoneyCheckers.Tests
 {
     public class PlayTests : Window
     {
-        /// <summary>
-        /// Empties the board, puts the given pieces (row, column, type) on it and shows the
-        /// position as a loaded game is shown.
-        /// </summary>
-        internal static void position(GameForm window, params int[] pieces)
-        {
-            Board board = window.manager.board;
-            board.clear();
-            for (int i = 0; i < pieces.Length; i += 3)
-            {
-                board.gameBoard[pieces[i], pieces[i + 1]].fieldType = (byte)pieces[i + 2];
-                if (pieces[i + 2] % 2 == 1) board.blackFiguresCounter++;
-                else board.whiteFiguresCounter++;
-            }
-            window.manager.updateData(false);
-        }
-
         [Fact]
         public void ClickedMoveIsPlayedAndShown()
         {
@@ -40,8 +23,7 @@ namespace HoneyCheckers.Tests
         [Fact]
         public void CaptureIsCompulsoryAndRemovesThePiece()
         {
-            for (int i = 0; i < toCapture.Length; i += 4)
-                play(form, toCapture[i], toCapture[i + 1], toCapture[i + 2], toCapture[i + 3]);
+            playToCapture(form);
             play(form, 7, 5, 6, 5);
             Assert.Equal(Common.WHITE, field(form, 7, 5));
 

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using HoneyCheckers.GUI;
+using HoneyCheckers.LOGIC;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,11 +17,6 @@ namespace HoneyCheckers.Tests
     public class Window : IDisposable
     {
         internal GameForm form;
-
-        /// <summary>
-        /// Four moves from the start after which White must capture with (5,3) -> (3,2).
-        /// </summary>
-        internal static readonly int[] toCapture = { 7, 3, 6, 3, 2, 3, 3, 3, 6, 3, 5, 3, 3, 3, 4, 3 };
 
         public Window()
         {
@@ -61,6 +57,34 @@ namespace HoneyCheckers.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Empties the board, puts the given pieces (row, column, type) on it and shows the
+        /// position as a loaded game is shown.
+        /// </summary>
+        internal static void position(GameForm window, params int[] pieces)
+        {
+            Board board = window.manager.board;
+            board.clear();
+            for (int i = 0; i < pieces.Length; i += 3)
+            {
+                board.gameBoard[pieces[i], pieces[i + 1]].fieldType = (byte)pieces[i + 2];
+                if (pieces[i + 2] % 2 == 1) board.blackFiguresCounter++;
+                else board.whiteFiguresCounter++;
+            }
+            window.manager.updateData(false);
+        }
+
+        /// <summary>
+        /// Four moves from the start after which White must capture with (5,3) -> (3,2).
+        /// </summary>
+        internal static void playToCapture(GameForm window)
+        {
+            play(window, 7, 3, 6, 3);
+            play(window, 2, 3, 3, 3);
+            play(window, 6, 3, 5, 3);
+            play(window, 3, 3, 4, 3);
         }
 
         internal static byte field(GameForm window, int row, int column)

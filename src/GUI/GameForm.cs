@@ -339,7 +339,7 @@ namespace HoneyCheckers.GUI
                 statusLabel.Text = "Not a saved game: " + Path.GetFileName(path);
                 return;
             }
-            manager.bestMove -= manager_bestMove;
+            // The old Manager's search results are refused, since they come from another thread.
             manager = loaded;
             listen(manager);
             manager.updateData(false);
