@@ -100,7 +100,7 @@ namespace HoneyCheckers.LOGIC
         public Manager()
         {
             referee = new Referee(board, players);
-            negamax = new Negamax(referee, players, history);
+            negamax = new Negamax(new Referee(board, players), players, history);
         }
 
         //public methods
