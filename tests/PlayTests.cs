@@ -75,6 +75,18 @@ namespace HoneyCheckers.Tests
         }
 
         [Fact]
+        public void SecondKingKeepsItsCaptureAfterTheFirstKingsIsWorkedOut()
+        {
+            // The first king's capture goes up and right; the second's goes down and left.
+            position(form, 5, 2, Common.WKING, 4, 3, Common.BLACK, 7, 5, Common.WKING, 8, 5, Common.BLACK);
+
+            play(form, 7, 5, 9, 4);
+
+            Assert.Equal(Common.WKING, field(form, 9, 4));
+            Assert.Equal(Common.EMPTY, field(form, 8, 5));
+        }
+
+        [Fact]
         public void EndOfGameNamesTheWinnerAndTakesNoMore()
         {
             position(form, 5, 3, Common.WHITE, 8, 0, Common.WHITE, 4, 3, Common.BLACK);

@@ -160,9 +160,9 @@ namespace HoneyCheckers.LOGIC
             }
             board.blackFiguresCounter = blackFiguresCounter;
             board.whiteFiguresCounter = whiteFiguresCounter;
-            // The direction array is shared, not copied, so jumps made on the copy also change
-            // this board's directions.
-            board.direction = direction;
+            // The direction array is copied, so jumps made on the copy leave this board's
+            // directions alone.
+            board.direction = (byte[])direction.Clone();
             return board;
         }
         /// <summary>
