@@ -57,6 +57,34 @@ namespace HoneyCheckers.Tests
             Assert.Equal(new object[] { "White player: D5 -> C3.", "Black player: C2 -> D4." }, form.historyList.Items.Cast<object>());
         }
 
+        private void whiteComputerPlaysFrom(params int[] pieces)
+        {
+            position(form, pieces);
+            form.manager.players.player1.cpuPlays = true;
+            form.manager.players.player1.intelligence = 1;
+            form.manager.startNegamaxThread();
+            waitFor(() => form.historyList.Items.Count == 1);
+        }
+
+        [Fact]
+        public void ComputerShutsInTheLastBlackPiece()
+        {
+            // Only (9,1) -> (8,1) leaves the black pawn on (8,0) no move.
+            whiteComputerPlaysFrom(8, 0, Common.BLACK, 9, 0, Common.WHITE, 9, 1, Common.WHITE, 8, 2, Common.WHITE);
+
+            Assert.Equal("White player: B9 -> B8.", form.historyList.Items[0]);
+        }
+
+        [Fact]
+        public void ComputerDoesNotOfferItsLastPiece()
+        {
+            // Stepping up to (6,3) or (6,4) lets the black pawn on (5,3) take White's only pawn.
+            whiteComputerPlaysFrom(7, 3, Common.WHITE, 5, 3, Common.BLACK, 0, 7, Common.BLACK);
+
+            Assert.Equal(Common.EMPTY, field(form, 7, 3));
+            Assert.Equal(Common.WHITE, field(form, 7, 2) | field(form, 7, 4));
+        }
+
         /// <summary>
         /// The fields painted with the hint colour, read from the window as drawn.
         /// </summary>

@@ -56,7 +56,9 @@ namespace HoneyCheckers.LOGIC
         public Moves negamaxMove(Player plays, Board whichBoard, int deepness, int alpha, int beta)
         {
             Moves moveToReturn = new Moves();
-            moveToReturn.rating = int.MinValue;
+            // int.MinValue + 1 so the caller can negate it without overflow, also when no move is
+            // found.
+            moveToReturn.rating = int.MinValue + 1;
 
             Random randGenerator = new Random();                // generates random coordinates for 'dumb engine'
 
@@ -157,8 +159,10 @@ namespace HoneyCheckers.LOGIC
             // Don't undo move
             rating -= stepBack(moves);
 
-            // For end of game
-            rating += evaluateEndOfGame(whichBoard, plays.figureType);
+            // For end of game; it scores alone, since adding to int.MaxValue would overflow
+            int gameEnd = evaluateEndOfGame(whichBoard, plays.figureType);
+            if (gameEnd != 0)
+                return gameEnd;
 
             // advance towards promote line
             rating += movePawnForward(moves, plays);
@@ -174,19 +178,19 @@ namespace HoneyCheckers.LOGIC
             Move lastMove = moves.movesList.Last();
 
             // Worked example: a double capture that ends on the promotion row scores 2×1000 for
-            // the captures plus 2×1000 for the promotion, because the promotion test runs once per
-            // step.
+            // the captures plus 1000 once for the promotion.
             foreach (Move move in moves.movesList)
             {
                 if (move.killedRock != null)
                     rating += 1000;      // if killed rock
-
-                // && binds tighter than ||, so this reads as (player 2 reaches row 0) or (player 1
-                // reaches row 9).
-                if (plays.figureType == 2 && lastMove.to[0] == 0 ||
-                    plays.figureType == 1 && lastMove.to[0] == 9)
-                    rating += 1000;      // if pawn's promote
             }
+
+            // && binds tighter than ||, so this reads as (player 2 reaches row 0) or (player 1
+            // reaches row 9). Only a pawn promotes; makeMove records each step's piece in figure.
+            if (moves.movesList.First().figure == plays.figureType &&
+                (plays.figureType == 2 && lastMove.to[0] == 0 ||
+                 plays.figureType == 1 && lastMove.to[0] == 9))
+                rating += 1000;      // if pawn's promote
 
             return rating;
         }
