@@ -51,13 +51,12 @@ namespace HoneyCheckers.LOGIC
         /// </summary>
         public bool moveExists(Move obj)
         {     
-            // Returns true on the first stored move that differs in either direction from obj, so
-            // it reports true for any list holding a non-matching move.
+            // Returns true on the first stored move that matches obj in either direction.
             foreach (Move move in movesList)
             {
-                if (!move.Equal(obj))
+                if (move.Equal(obj))
                     return true;
-                if (!move.EqualReverse(obj))
+                if (move.EqualReverse(obj))
                     return true;
             }
             return false;
@@ -67,12 +66,11 @@ namespace HoneyCheckers.LOGIC
         /// </summary>
         public bool equals(Moves obj)
         {
-            // Every compared pair must be equal, and a longer this list with an equal prefix also
-            // counts as equal; an empty obj gives false.
+            // Both lists must be as long and every pair equal; an empty obj gives false.
             bool same = false;
             if (obj == null)
                 return false;
-            else if (this.movesList.Count < obj.movesList.Count)
+            else if (this.movesList.Count != obj.movesList.Count)
                 return false;
             else
             {
@@ -94,17 +92,20 @@ namespace HoneyCheckers.LOGIC
         {
             if (obj == null)
                 return false;
-            else if (this.movesList.Count > obj.movesList.Count)
+            else if (this.movesList.Count != obj.movesList.Count)
                 return false;
             else
             {
-                // Returns true as soon as any one pair matches reversed, not only when all do.
+                // Each step must be the reverse of obj's step at the mirrored place, so the whole
+                // chain is walked back; an empty obj gives false.
+                bool same = false;
                 for (int i = 0; i < this.movesList.Count; i++)
                 {
-                    if (this.movesList[i].EqualReverse(obj.movesList[i]))
-                        return true;
+                    if (this.movesList[i].EqualReverse(obj.movesList[obj.movesList.Count - 1 - i]))
+                        same = true;
+                    else return false;
                 }
-                return false;
+                return same;
             }
         }
 
