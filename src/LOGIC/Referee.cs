@@ -1067,7 +1067,7 @@ namespace HoneyCheckers.LOGIC
                 return 1; // Black(Honey) wins
 
             // Declare a draw on the second check with one figure left on each side
-            if (board.blackFiguresCounter == 1 && board.whiteFiguresCounter == 1 &&
+            if (whichBoard.blackFiguresCounter == 1 && whichBoard.whiteFiguresCounter == 1 &&
                 players.player1.intelligence > 0 && players.player2.intelligence > 0)
             {
                 // The first qualifying call only arms the flag. The second returns 8, the draw
