@@ -15,14 +15,13 @@ namespace HoneyCheckers.LOGIC
             BinaryFormatter deserializer = new BinaryFormatter();
             deserializer.Binder = new GameBinder();
 
-            // The stream is not closed if Deserialize throws.
-            FileStream fd = File.OpenRead(path);
+            // The stream is closed also when Deserialize throws.
+            using (FileStream fd = File.OpenRead(path))
+            {
+                Manager game = (Manager)deserializer.Deserialize(fd);
 
-            Manager game = (Manager)deserializer.Deserialize(fd);
-
-            fd.Close();
-
-            return game;
+                return game;
+            }
         }
 
         public static Players LoadSetting(string path)
@@ -30,13 +29,12 @@ namespace HoneyCheckers.LOGIC
             BinaryFormatter deserializer = new BinaryFormatter();
             deserializer.Binder = new GameBinder();
 
-            FileStream fd = File.OpenRead(path);
+            using (FileStream fd = File.OpenRead(path))
+            {
+                Players player = (Players)deserializer.Deserialize(fd);
 
-            Players player = (Players)deserializer.Deserialize(fd);
-
-            fd.Close();
-
-            return player;
+                return player;
+            }
         }
 
         /// <summary>

@@ -18,9 +18,8 @@ namespace HoneyCheckers.LOGIC
                 BinaryFormatter bFormatter = new BinaryFormatter();
                 // FileMode.Create truncates an existing file, so a failed Serialize can leave a
                 // partial save behind.
-                FileStream fStream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
-                bFormatter.Serialize(fStream, m);
-                fStream.Close();
+                using (FileStream fStream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+                    bFormatter.Serialize(fStream, m);
             }
         }
         public static void Save(string path, Players p)
@@ -32,9 +31,8 @@ namespace HoneyCheckers.LOGIC
                     // Unlike the Manager overload, every failure here is swallowed and the caller
                     // gets no sign the save did not happen.
                     BinaryFormatter bFormatter = new BinaryFormatter();
-                    FileStream fStream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
-                    bFormatter.Serialize(fStream, p);
-                    fStream.Close();
+                    using (FileStream fStream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+                        bFormatter.Serialize(fStream, p);
                 }
                 catch
                 {
