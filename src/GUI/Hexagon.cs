@@ -150,9 +150,9 @@ namespace HoneyCheckers.GUI
             
             if (selected > 0)
             {
-                // A new Font is created on every paint of a selected field.
-                g.DrawString(selected.ToString(), new Font("Microsoft Sans Serif", 12, FontStyle.Bold, GraphicsUnit.Point),
-                             Brushes.Red, new PointF(x, y - 24));
+                // A new Font is created on every paint of a selected field and disposed after it.
+                using (Font font = new Font("Microsoft Sans Serif", 12, FontStyle.Bold, GraphicsUnit.Point))
+                    g.DrawString(selected.ToString(), font, Brushes.Red, new PointF(x, y - 24));
                 g.DrawPath(activePen, path);
             }
             else
