@@ -95,7 +95,7 @@ namespace HoneyCheckers.LOGIC
             {
                 for (byte j = 0; j < 8; j++)
                 {
-                    gameBoard[i, j] = new GameField(i, j, 0);
+                    gameBoard[i, j] = new GameField(i, j, Common.EMPTY);
                 }
             }
         }
@@ -112,15 +112,15 @@ namespace HoneyCheckers.LOGIC
                 {
                     // Rows 0..2 get type 1 and rows 7..9 get type 2; row i pairs with row i+7, so
                     // i=2 fills row 9.
-                    gameBoard[i, j] = new GameField(i, j, 1);
-                    gameBoard[i + 7, j] = new GameField(i + 7, j, 2);
+                    gameBoard[i, j] = new GameField(i, j, Common.BLACK);
+                    gameBoard[i + 7, j] = new GameField(i + 7, j, Common.WHITE);
                 }
             }
             for (byte i = 3; i < 7; i++) 
             {
                 for (byte j = 0; j < 8; j++) 
                 {
-                    gameBoard[i, j] = new GameField(i, j, 0);
+                    gameBoard[i, j] = new GameField(i, j, Common.EMPTY);
                 }
             }
             // One event per field, 80 in all, so the window can redraw every cell.
@@ -181,8 +181,8 @@ namespace HoneyCheckers.LOGIC
                 resetField(move.from[0], move.from[1]);
                 // Row 0 with type 4 or row 9 with type 3 means a queen left the far row; its type
                 // is overwritten with move.figure, which the other makeMove overload records.
-                if ((move.from[0] == 0) && (field.fieldType == 4) 
-                    || (move.from[0] == 9) && (field.fieldType == 3))
+                if ((move.from[0] == 0) && (field.fieldType == Common.WKING) 
+                    || (move.from[0] == 9) && (field.fieldType == Common.BKING))
                     gameBoard[move.to[0], move.to[1]].fieldType = move.figure;
                 if (boardChange != null) boardChange(this, new boardEventArgs(field));
             }
@@ -199,7 +199,7 @@ namespace HoneyCheckers.LOGIC
             int tempX = x2;
             int tempY = y2;
             GameField tempField = getFieldContent(x1, y1);
-            direction[player - 1] = 0;
+            direction[player - 1] = Common.NONE;
             // Only steps longer than one cell in either axis can jump, so the walk runs only then.
             if (Math.Abs(x1 - x2) > 1 || Math.Abs(y1 - y2) > 1)
             {
@@ -215,7 +215,7 @@ namespace HoneyCheckers.LOGIC
                         {
                             // Only the first direction taken is kept, since the code is set only
                             // while still 0.
-                            if (direction[player - 1] == 0) direction[player - 1] = 2;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.RIGHT;
                             if (enemyAtTheGates(tempX, tempY - 1, player))
                             {
                                 resetField(tempX, tempY - 1, obj);
@@ -226,7 +226,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 == tempX && y1 > tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 1;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.LEFT;
                             if (enemyAtTheGates(tempX, tempY + 1, player))
                             {
                                 resetField(tempX, tempY + 1, obj);
@@ -237,7 +237,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 < tempX && y1 < tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 4;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.RIGHT_BOTTOM;
                             if (enemyAtTheGates(tempX - 1, tempY - 1, player))
                             {
                                 resetField(tempX - 1, tempY - 1, obj);
@@ -251,7 +251,7 @@ namespace HoneyCheckers.LOGIC
                         // case; odd rows below use <= instead.
                         if (x1 < tempX && y1 >= tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 3;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.LEFT_BOTTOM;
                             if (enemyAtTheGates(tempX - 1, tempY, player))
                             {
                                 resetField(tempX - 1, tempY, obj);
@@ -262,7 +262,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 > tempX && y1 < tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 6;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.RIGHT_TOP;
                             if (enemyAtTheGates(tempX + 1, tempY - 1, player))
                             {
                                 resetField(tempX + 1, tempY - 1, obj);
@@ -274,7 +274,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 > tempX && y1 >= tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 5;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.LEFT_TOP;
                             if (enemyAtTheGates(tempX + 1, tempY, player))
                             {
                                 resetField(tempX + 1, tempY, obj);
@@ -288,7 +288,7 @@ namespace HoneyCheckers.LOGIC
                     {
                         if (x1 == tempX && y1 < tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 2;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.RIGHT;
                             if (enemyAtTheGates(tempX, tempY - 1, player))
                             {
                                 resetField(tempX, tempY - 1, obj);
@@ -299,7 +299,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 == tempX && y1 > tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 1;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.LEFT;
                             if (enemyAtTheGates(tempX, tempY + 1, player))
                             {
                                 resetField(tempX, tempY + 1, obj);
@@ -310,7 +310,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 < tempX && y1 <= tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 4;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.RIGHT_BOTTOM;
                             if (enemyAtTheGates(tempX - 1, tempY, player))
                             {
                                 resetField(tempX - 1, tempY, obj);
@@ -321,7 +321,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 < tempX && y1 > tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 3;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.LEFT_BOTTOM;
                             if (enemyAtTheGates(tempX - 1, tempY + 1, player))
                             {
                                 resetField(tempX - 1, tempY + 1, obj);
@@ -333,7 +333,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 > tempX && y1 <= tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 6;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.RIGHT_TOP;
                             if (enemyAtTheGates(tempX + 1, tempY, player))
                             {
                                 resetField(tempX + 1, tempY, obj);
@@ -344,7 +344,7 @@ namespace HoneyCheckers.LOGIC
                         }
                         if (x1 > tempX && y1 > tempY)
                         {
-                            if (direction[player - 1] == 0) direction[player - 1] = 5;
+                            if (direction[player - 1] == Common.NONE) direction[player - 1] = Common.LEFT_TOP;
                             if (enemyAtTheGates(tempX + 1, tempY + 1, player))
                             {
                                 resetField(tempX + 1, tempY + 1, obj);
@@ -363,13 +363,13 @@ namespace HoneyCheckers.LOGIC
             // distinct cells, but when from equals to the piece would be erased.
             resetField(x1, y1);
             // Type 1 promotes to 3 on reaching row 9, type 2 to 4 on reaching row 0.
-            if (tempField.fieldType == 1 && x2 == 9)
+            if (tempField.fieldType == Common.BLACK && x2 == 9)
             {
-                tempField.promotionOfFigure(3);
+                tempField.promotionOfFigure(Common.BKING);
             }
-            if (tempField.fieldType == 2 && x2 == 0)
+            if (tempField.fieldType == Common.WHITE && x2 == 0)
             {
-                tempField.promotionOfFigure(4);
+                tempField.promotionOfFigure(Common.WKING);
             }
             if (boardChange != null) boardChange(this, new boardEventArgs(tempField));
         }
@@ -398,18 +398,18 @@ namespace HoneyCheckers.LOGIC
         //help function used to reset field to initial values.
         private void resetField(int x, int y)
         {
-            gameBoard[x, y] = new GameField(x, y, 0);
+            gameBoard[x, y] = new GameField(x, y, Common.EMPTY);
             if (boardChange != null) boardChange(this, new boardEventArgs(getFieldContent(x, y)));
         }
         //overload function for makeMove(x,y,obj);
         private void resetField(int x, int y, Move obj)
         {
             // An empty cell records nothing, so killedRock keeps its previous value.
-            if (gameBoard[x, y].fieldType != 0)
+            if (gameBoard[x, y].fieldType != Common.EMPTY)
             {
                 // Stores column, row and the removed piece type so addJumpedField can restore it.
                 obj.killedRock = new byte[3] { (byte) x, (byte) y, gameBoard[x, y].fieldType};
-                gameBoard[x, y] = new GameField(x, y, 0);
+                gameBoard[x, y] = new GameField(x, y, Common.EMPTY);
                 if (boardChange != null) boardChange(this, new boardEventArgs(getFieldContent(x, y)));
             }
         }
@@ -419,8 +419,8 @@ namespace HoneyCheckers.LOGIC
             // Restores a captured piece and raises the matching counter: types 1 and 3 count as
             // black, 2 and 4 as white.
             gameBoard[x, y].fieldType = figure;
-            if (figure == 1 || figure == 3) blackFiguresCounter += 1;
-            if (figure == 2 || figure == 4) whiteFiguresCounter += 1;
+            if (figure == Common.BLACK || figure == Common.BKING) blackFiguresCounter += 1;
+            if (figure == Common.WHITE || figure == Common.WKING) whiteFiguresCounter += 1;
             if (boardChange != null) boardChange(this, new boardEventArgs(getFieldContent(x, y)));
             if (countChange != null) countChange(this, new countEventArgs(blackFiguresCounter, whiteFiguresCounter));
         }
@@ -429,7 +429,7 @@ namespace HoneyCheckers.LOGIC
         {
             // Player 1 captures white pieces and any other player number captures black ones; the
             // byte counter wraps from 0 to 255 if it goes negative.
-            if (player == 1)
+            if (player == Common.BLACK)
                 whiteFiguresCounter -= 1;
             else blackFiguresCounter -= 1;
             if (countChange != null) countChange(this, new countEventArgs(blackFiguresCounter, whiteFiguresCounter));
@@ -439,10 +439,10 @@ namespace HoneyCheckers.LOGIC
         {
             // Player 1 treats types 2 and 4 as enemies and player 2 types 1 and 3; no bounds
             // check, so off-board coordinates throw.
-            if (player == 1)
-                if (gameBoard[x, y].fieldType == 2 || gameBoard[x, y].fieldType == 4) return true;
-            if (player == 2)
-                if (gameBoard[x, y].fieldType == 1 || gameBoard[x, y].fieldType == 3) return true;
+            if (player == Common.BLACK)
+                if (gameBoard[x, y].fieldType == Common.WHITE || gameBoard[x, y].fieldType == Common.WKING) return true;
+            if (player == Common.WHITE)
+                if (gameBoard[x, y].fieldType == Common.BLACK || gameBoard[x, y].fieldType == Common.BKING) return true;
             return false;
         }
         //next help function for controlling if the field is free (without our figure|)
@@ -450,7 +450,7 @@ namespace HoneyCheckers.LOGIC
         {
             // Off-board coordinates count as not free instead of throwing.
             if (x < 0 || y < 0 || x > 9 || y > 7) return false;
-            else if (gameBoard[x, y].fieldType == 0) 
+            else if (gameBoard[x, y].fieldType == Common.EMPTY) 
                 return true;
             else return false;
         }

@@ -153,7 +153,7 @@ namespace HoneyCheckers.LOGIC
             byte endReached;
             // A non-zero result means the game is over. The player is not switched and no new
             // search is started.
-            if ((endReached = referee.endOfGame(board)) > 0)
+            if ((endReached = referee.endOfGame(board)) > Common.THATS_NOT_THE_END)
             {
                 _winner(this, new endEventArgs(endReached));
             }
@@ -185,7 +185,7 @@ namespace HoneyCheckers.LOGIC
                 }
             }
             byte endReached;
-            if ((endReached = referee.endOfGame(board)) != 0)
+            if ((endReached = referee.endOfGame(board)) != Common.THATS_NOT_THE_END)
             {
                 _winner(this, new endEventArgs(endReached));
             }
@@ -209,7 +209,7 @@ namespace HoneyCheckers.LOGIC
             players.updatePlayers();
             board.makeMove(histData.moves, players.actualPlayer.figureType);
             byte endReached;
-            if ((endReached = referee.endOfGame(board)) != 0)
+            if ((endReached = referee.endOfGame(board)) != Common.THATS_NOT_THE_END)
             {
                 _winner(this, new endEventArgs(endReached));
             }
@@ -236,7 +236,7 @@ namespace HoneyCheckers.LOGIC
             byte endReached;
             // With withoutWinner set, an ended game still goes to the else branch and gets new
             // moves and a search.
-            if ((endReached = referee.endOfGame(board)) != 0 && !withoutWinner)
+            if ((endReached = referee.endOfGame(board)) != Common.THATS_NOT_THE_END && !withoutWinner)
             {
                 _winner(this, new endEventArgs(endReached));
             }

@@ -182,15 +182,15 @@ namespace HoneyCheckers.LOGIC
             foreach (Move move in moves.movesList)
             {
                 if (move.killedRock != null)
-                    rating += 1000;      // if killed rock
+                    rating += Common.JUMPED_FIGURE;      // if killed rock
             }
 
             // && binds tighter than ||, so this reads as (player 2 reaches row 0) or (player 1
             // reaches row 9). Only a pawn promotes; makeMove records each step's piece in figure.
             if (moves.movesList.First().figure == plays.figureType &&
-                (plays.figureType == 2 && lastMove.to[0] == 0 ||
-                 plays.figureType == 1 && lastMove.to[0] == 9))
-                rating += 1000;      // if pawn's promote
+                (plays.figureType == Common.WHITE && lastMove.to[0] == 0 ||
+                 plays.figureType == Common.BLACK && lastMove.to[0] == 9))
+                rating += Common.PROMOTED_FIGURE;      // if pawn's promote
 
             return rating;
         }
@@ -198,21 +198,21 @@ namespace HoneyCheckers.LOGIC
         // Check whether it's end of the game
         private int evaluateEndOfGame(Board whichBoard, byte whoPlays)
         {
-            if (whoPlays == 1 && whichBoard.whiteFiguresCounter == 0)
+            if (whoPlays == Common.BLACK && whichBoard.whiteFiguresCounter == 0)
             {
                 // An opponent with no pieces scores int.MaxValue for the mover. Losing every piece
                 // scores int.MinValue.
                 return int.MaxValue;
             }
-            else if (whoPlays == 1 && whichBoard.blackFiguresCounter == 0)
+            else if (whoPlays == Common.BLACK && whichBoard.blackFiguresCounter == 0)
             {
                 return int.MinValue;
             }
-            else if (whoPlays == 2 && whichBoard.blackFiguresCounter == 0)
+            else if (whoPlays == Common.WHITE && whichBoard.blackFiguresCounter == 0)
             {
                 return int.MaxValue;
             }
-            else if (whoPlays == 2 && whichBoard.whiteFiguresCounter == 0)
+            else if (whoPlays == Common.WHITE && whichBoard.whiteFiguresCounter == 0)
             {
                 return int.MinValue;
             }
@@ -223,17 +223,17 @@ namespace HoneyCheckers.LOGIC
         // Advance toward promote line
         private int movePawnForward(Moves moves, Player plays)
         {
-            if (plays.figureType == 1)
+            if (plays.figureType == Common.BLACK)
             {
                 // Player 1 moves toward higher row numbers and player 2 toward lower ones. The
                 // score compares the first origin with the final landing row.
                 if (moves.movesList.First().from[0] < moves.movesList.Last().to[0])
-                    return 500;
+                    return Common.MOVE_FORWARD;
             }
             else
             {
                 if (moves.movesList.First().from[0] > moves.movesList.Last().to[0])
-                    return 500;
+                    return Common.MOVE_FORWARD;
             }
 
 

@@ -18,8 +18,8 @@ namespace HoneyCheckers.LOGIC
         {
             // The first argument and the third are passed as given; only the figure type tells the
             // two players apart here.
-            _player1 = new Player(1, 2,false, "White player"); //figure type 2 is a white one.
-            _player2 = new Player(1, 1,false, "Black player"); //figure type 1 is a black one
+            _player1 = new Player(1, Common.WHITE,false, Common.PLAYER1); //figure type 2 is a white one.
+            _player2 = new Player(1, Common.BLACK,false, Common.PLAYER2); //figure type 1 is a black one
             newGame();
         }
 
@@ -56,7 +56,7 @@ namespace HoneyCheckers.LOGIC
         public void newGame()
         {
             // With the setup above player1 holds type 2, so the white player always moves first.
-            if (player1.figureType == 2) //if white one is first
+            if (player1.figureType == Common.WHITE) //if white one is first
             {
                 actualPlayer = player1; //white player can move in the first round
             }
@@ -86,7 +86,7 @@ namespace HoneyCheckers.LOGIC
             byte player = b.gameBoard[m.movesList.ElementAt(0).from[0], m.movesList.ElementAt(0).from[1]].fieldType;
 
             //0-blank field, mod 2 -difference between black and white one
-            if (player != 0 && (player % 2) == (player1.figureType % 2))
+            if (player != Common.EMPTY && (player % 2) == (player1.figureType % 2))
                 actualPlayer = player1;
             else actualPlayer = player2;
         }
@@ -98,7 +98,7 @@ namespace HoneyCheckers.LOGIC
         {
             byte player = b.gameBoard[m.movesList.ElementAt(0).from[0], m.movesList.ElementAt(0).from[1]].fieldType;
 
-            if (player != 0) //0-blank field
+            if (player != Common.EMPTY) //0-blank field
             {
                 if ((player % 2) == (player1.figureType % 2))
                      return player1;

@@ -139,10 +139,10 @@ namespace HoneyCheckers.LOGIC
 
             // Player 1 owns odd field types (1 and 3), and player 2 owns even types other than 0
             // (2 and 4). Type 0 is even, so player 1 skips empty fields through the first test.
-            if (player == 1 && field.fieldType % 2 == 0)
+            if (player == Common.BLACK && field.fieldType % 2 == 0)
                 return legalMoves;
 
-            else if (player == 2 && (field.fieldType % 2 != 0 || field.fieldType == 0))
+            else if (player == Common.WHITE && (field.fieldType % 2 != 0 || field.fieldType == Common.EMPTY))
                 return legalMoves;
 
             // King captures are tried first for this field. A pawn on the field yields nothing
@@ -233,8 +233,8 @@ namespace HoneyCheckers.LOGIC
             Moves moves = new Moves();
 
             // If field content rook
-            if (whichBoard.getFieldContent(i, j).fieldType == 1 ||
-                whichBoard.getFieldContent(i, j).fieldType == 2)
+            if (whichBoard.getFieldContent(i, j).fieldType == Common.BLACK ||
+                whichBoard.getFieldContent(i, j).fieldType == Common.WHITE)
             {
                 moves.addMove(pawnToLeft(i, j, player, whichBoard));
                 moves.addMove(pawnToRight(i, j, player, whichBoard));
@@ -294,7 +294,7 @@ namespace HoneyCheckers.LOGIC
 
         private Move blackPawnToLeftBottom(int i, int j, byte player, Board whichBoard)
         {
-            if (player != 1)
+            if (player != Common.BLACK)
                 return new Move(-1, -1, -1, -1);
 
             // Rows are offset: an even row reaches columns j-1 and j on the next row, and an odd
@@ -322,7 +322,7 @@ namespace HoneyCheckers.LOGIC
 
         private Move blackPawnToRightBottom(int i, int j, byte player, Board whichBoard)
         {
-            if (player != 1)
+            if (player != Common.BLACK)
                 return new Move(-1, -1, -1, -1);
 
             if (i % 2 == 0)
@@ -345,7 +345,7 @@ namespace HoneyCheckers.LOGIC
 
         private Move whitePawnToLeftTop(int i, int j, byte player, Board whichBoard)
         {
-            if (player != 2)
+            if (player != Common.WHITE)
                 return new Move(-1, -1, -1, -1);
 
             if (i % 2 == 0)
@@ -367,14 +367,14 @@ namespace HoneyCheckers.LOGIC
 
         private Move whitePawnToRightTop(int i, int j, byte player, Board whichBoard)
         {
-            if (player != 2)
+            if (player != Common.WHITE)
                 return new Move(-1, -1, -1, -1);
 
             if (i % 2 == 0)
             {
                 // The player != 1 test can never fail here, because player 2 is already required
                 // above.
-                if (whichBoard.positionFree(i - 1, j) && !pawnAttacked && player != 1)
+                if (whichBoard.positionFree(i - 1, j) && !pawnAttacked && player != Common.BLACK)
                 {
                     return new Move(i, j, i - 1, j);
                 }
@@ -623,8 +623,8 @@ namespace HoneyCheckers.LOGIC
             Moves moves = new Moves();
 
             // If field content rook
-            if (whichBoard.getFieldContent(i, j).fieldType == 1 ||
-                whichBoard.getFieldContent(i, j).fieldType == 2)
+            if (whichBoard.getFieldContent(i, j).fieldType == Common.BLACK ||
+                whichBoard.getFieldContent(i, j).fieldType == Common.WHITE)
             {
                 moves.addMove(pawnJumpToLeft(i, j, whichBoard, player));
                 moves.addMove(pawnJumpToRight(i, j, whichBoard, player));
@@ -671,7 +671,7 @@ namespace HoneyCheckers.LOGIC
         {
             // i < 8 keeps the landing row i+2 at 9 or below. The landing column is j-1 on both row
             // parities, because the two-row jump cancels the offset.
-            if (j > 0 && i < 8 && player != 2)
+            if (j > 0 && i < 8 && player != Common.WHITE)
             {
                 if (i % 2 == 0)
                 {
@@ -695,7 +695,7 @@ namespace HoneyCheckers.LOGIC
 
         private Move blackPawnJumpToRightBottom(int i, int j, Board whichBoard, byte player)
         {
-            if (j < 7 && i < 8 && player != 2)
+            if (j < 7 && i < 8 && player != Common.WHITE)
             {
                 if (i % 2 == 0)
                 {
@@ -720,7 +720,7 @@ namespace HoneyCheckers.LOGIC
         private Move whitePawnJumpToLeftTop(int i, int j, Board whichBoard, byte player)
         {
             // i > 1 keeps the landing row i-2 at 0 or above.
-            if (j > 0 && i > 1 && player != 1)
+            if (j > 0 && i > 1 && player != Common.BLACK)
             {
                 if (i % 2 == 0)
                 {
@@ -745,7 +745,7 @@ namespace HoneyCheckers.LOGIC
 
         private Move whitePawnJumpToRightTop(int i, int j, Board whichBoard, byte player)
         {
-            if (j < 7 && i > 1 && player != 1)
+            if (j < 7 && i > 1 && player != Common.BLACK)
             {
                 if (i % 2 == 0)
                 {
@@ -771,8 +771,8 @@ namespace HoneyCheckers.LOGIC
         {
             Moves moves = new Moves();
 
-            if (whichBoard.getFieldContent(i, j).fieldType == 3 ||
-                whichBoard.getFieldContent(i, j).fieldType == 4)
+            if (whichBoard.getFieldContent(i, j).fieldType == Common.BKING ||
+                whichBoard.getFieldContent(i, j).fieldType == Common.WKING)
             {
                 kingJumpsToLeft(i, j, whichBoard, player).movesList.ForEach(x => moves.movesList.Add(x));
                 kingJumpsToRight(i, j, whichBoard, player).movesList.ForEach(x => moves.movesList.Add(x));
@@ -864,7 +864,7 @@ namespace HoneyCheckers.LOGIC
 
             // A direction value of 6 switches off this one direction for the player. The reason
             // sits in Board, which gives the value.
-            if (whichBoard.direction[player - 1] == 6)    // Can't attack the same figure
+            if (whichBoard.direction[player - 1] == Common.RIGHT_TOP)    // Can't attack the same figure
                 return moves;
 
             while (tempI < 8 && tempJ > 0)
@@ -1061,10 +1061,10 @@ namespace HoneyCheckers.LOGIC
         {
             // A side with no pieces left loses. 2 means player 2 wins and 1 means player 1 wins.
             if (whichBoard.blackFiguresCounter == 0)
-                return 2; // White(Ants) wins
+                return Common.WHITE; // White(Ants) wins
 
             else if (whichBoard.whiteFiguresCounter == 0)
-                return 1; // Black(Honey) wins
+                return Common.BLACK; // Black(Honey) wins
 
             // Declare a draw on the second check with one figure left on each side
             if (whichBoard.blackFiguresCounter == 1 && whichBoard.whiteFiguresCounter == 1 &&
@@ -1072,10 +1072,10 @@ namespace HoneyCheckers.LOGIC
             {
                 // The first qualifying call only arms the flag. The second returns 8, the draw
                 // code. The flag is never reset here.
-                if (_draw) return 8;
+                if (_draw) return Common.DRAW;
                 _draw = true;
             }
-            return 0;
+            return Common.THATS_NOT_THE_END;
         }
     }
 }
