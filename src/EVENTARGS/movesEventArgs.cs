@@ -14,7 +14,7 @@ namespace HoneyCheckers.EVENTARGS
 
         public movesEventArgs(List<Moves> lm)
         {
-            possibleMoves = lm as List<Moves> ;
+            possibleMoves = lm;
         }
 
         internal List<Moves> possibleMoves

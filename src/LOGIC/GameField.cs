@@ -65,8 +65,7 @@ namespace HoneyCheckers.LOGIC
         public GameField fieldCopy()
         {
             // A new axis array is made, so the copy does not share coordinates with the source.
-            GameField res = new GameField(axis[0], axis[1], fieldType);
-            return res;
+            return new GameField(axis[0], axis[1], fieldType);
         }
     }
 }

@@ -18,9 +18,7 @@ namespace HoneyCheckers.LOGIC
             // The stream is closed also when Deserialize throws.
             using (FileStream fd = File.OpenRead(path))
             {
-                Manager game = (Manager)deserializer.Deserialize(fd);
-
-                return game;
+                return (Manager)deserializer.Deserialize(fd);
             }
         }
 
@@ -31,9 +29,7 @@ namespace HoneyCheckers.LOGIC
 
             using (FileStream fd = File.OpenRead(path))
             {
-                Players player = (Players)deserializer.Deserialize(fd);
-
-                return player;
+                return (Players)deserializer.Deserialize(fd);
             }
         }
 

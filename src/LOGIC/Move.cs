@@ -117,18 +117,15 @@ namespace HoneyCheckers.LOGIC
         /// </summary>
         public void reverseMove()
         {
-            // The new array is discarded at once; only the references are swapped.
-            int[] temp = new int[2];
-            temp = from;
+            // Only the references are swapped.
+            int[] temp = from;
             from = to;
             to = temp;
         }
 
         public override string ToString()
         {
-            StringBuilder sb = new StringBuilder();
-            sb.Append(string.Format("{0},{1}:{2},{3}",from[0],from[1],to[0],to[1]));
-            return sb.ToString();
+            return string.Format("{0},{1}:{2},{3}",from[0],from[1],to[0],to[1]);
         }
 
     }

@@ -104,7 +104,7 @@ namespace HoneyCheckers.LOGIC
                     // Check whether it's the end of game
                     int gameEnd;
                     // A finished game returns the score at once, without searching the other
-                    // moves. int.MinValue cannot be safely negated at line 1216, because
+                    // moves. int.MinValue cannot be safely negated by the caller, because
                     // -int.MinValue overflows back to int.MinValue.
                     if ((gameEnd = evaluateEndOfGame(tempBoard, plays.figureType)) != 0)
                     {

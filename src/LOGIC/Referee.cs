@@ -206,23 +206,22 @@ namespace HoneyCheckers.LOGIC
         // Create better tree for moves
         private void linearize(Move move, Moves moves, List<Moves> listMoves)
         {
-            // tempMoves is the same object as the caller's moves, so addMove changes it in place.
-            // Each child branch gets its own copy through movesCopy below.
-            Moves tempMoves = moves;
-            tempMoves.addMove(move);
+            // addMove changes the caller's moves in place. Each child branch gets its own copy
+            // through movesCopy below.
+            moves.addMove(move);
 
             // If rook can't attack anything - add moves
             if (move.next.Count == 0)
             {
                 // Only leaves are emitted, so a chained capture always appears as one full path
                 // from root to leaf, never as a partial prefix.
-                listMoves.Add(tempMoves);
+                listMoves.Add(moves);
             }
             foreach (Move nextMove in move.next)
             {
                 // The move and the path are copied so that sibling branches do not share or grow
                 // the same list.
-                linearize(nextMove.moveCopy(), tempMoves.movesCopy(), listMoves);
+                linearize(nextMove.moveCopy(), moves.movesCopy(), listMoves);
             }
         }
 
