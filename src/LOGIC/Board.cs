@@ -23,7 +23,7 @@ namespace HoneyCheckers.LOGIC
         /// Each slot holds the direction code (1..6) of the last jump by that player, 0 meaning a
         /// step without a jump; index is player number minus one.
         /// </summary>
-        byte[] _direction = new byte[2]; //first - white player, second - black player
+        byte[] _direction = new byte[2]; //first - black player, second - white player
 
         /// <summary>
         /// clear leaves every field empty with zero counts; newGame must be called to place pieces.
