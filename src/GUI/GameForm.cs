@@ -227,8 +227,7 @@ namespace HoneyCheckers.GUI
         /// </summary>
         private Moves findLegal(Moves path)
         {
-            // Moves.equals compares as many steps as the path has, so the counts must match too.
-            return possibleMoves.Find(m => m.movesList.Count == path.movesList.Count && m.equals(path));
+            return possibleMoves.Find(m => m.equals(path));
         }
 
         internal void GameForm_MouseDown(object sender, MouseEventArgs e)
