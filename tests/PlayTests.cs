@@ -87,6 +87,19 @@ namespace HoneyCheckers.Tests
         }
 
         [Fact]
+        public void CaptureUpAndRightDoesNotBarTheNextTurnsCaptureDownAndLeft()
+        {
+            position(form, 5, 2, Common.WKING, 4, 3, Common.BLACK, 7, 5, Common.WKING, 8, 5, Common.BLACK, 0, 7, Common.BLACK);
+
+            play(form, 5, 2, 3, 3);
+            play(form, 0, 7, 0, 6);
+            play(form, 7, 5, 9, 4);
+
+            Assert.Equal(Common.WKING, field(form, 9, 4));
+            Assert.Equal(Common.EMPTY, field(form, 8, 5));
+        }
+
+        [Fact]
         public void EndOfGameNamesTheWinnerAndTakesNoMore()
         {
             position(form, 5, 3, Common.WHITE, 8, 0, Common.WHITE, 4, 3, Common.BLACK);

@@ -95,6 +95,8 @@ namespace HoneyCheckers.LOGIC
             // Once a capture is found, later fields return only their captures or an empty list.
             pawnAttacked = false;
             kingAttacked = false;
+            // The last jump of the player's previous turn must not bar this turn's first step.
+            whichBoard.direction[player - 1] = Common.NONE;
 
             // Get information about possible moves
             for (int i = 0; i < 10; i++)
