@@ -94,5 +94,21 @@ namespace HoneyCheckers.Tests
             play(form, 2, 3, 3, 3);
             Assert.Equal(Common.BLACK, field(form, 3, 3));
         }
+
+        [Fact]
+        public void SaveThatCannotBeWrittenKeepsTheGame()
+        {
+            play(form, 7, 3, 6, 3);
+            string path = Path.GetTempFileName();
+
+            form.saveGame(Path.Combine(path, "x.hcg"));
+
+            Assert.Equal("Could not save: x.hcg", form.statusLabel.Text);
+            Assert.Equal(Common.WHITE, field(form, 6, 3));
+            Assert.Equal("Black player to move", form.playerLabel.Text);
+            form.saveGame(path);
+            Assert.NotEqual(0, new FileInfo(path).Length);
+            File.Delete(path);
+        }
     }
 }

@@ -309,7 +309,22 @@ namespace HoneyCheckers.GUI
             {
                 dialog.Filter = "Saved games (*.hcg)|*.hcg|All files (*.*)|*.*";
                 if (dialog.ShowDialog(this) == DialogResult.OK)
-                    GameSave.Save(dialog.FileName, manager);
+                    saveGame(dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// A file that cannot be written is reported and the game goes on.
+        /// </summary>
+        internal void saveGame(string path)
+        {
+            try
+            {
+                GameSave.Save(path, manager);
+            }
+            catch (Exception)
+            {
+                statusLabel.Text = "Could not save: " + Path.GetFileName(path);
             }
         }
 
